@@ -20,25 +20,27 @@ namespace JSONExporter
 		public static ISldWorks mSWApplication;
 
 		/// <summary>
-		/// Every body of the active document, or null when no document is open. A drawing has none.
+		/// The bodies of the active document, leaving out hidden ones when bVisibleOnly and those that
+		/// are not solid when bSolidOnly; null when no document is open. A drawing has none.
 		/// </summary>
-		static List<IBody2> GetBodies(out IModelDoc2 pModelDoc)
+		static List<IBody2> GetBodies(out IModelDoc2 pModelDoc, bool bVisibleOnly, bool bSolidOnly)
 		{
 			pModelDoc = mSWApplication.ActiveDoc as IModelDoc2;
 			if (pModelDoc == null)
 				return null;
 
 			List<IBody2> pBodies = new List<IBody2>();
-			if (pModelDoc.GetType() == (int)swDocumentTypes_e.swDocPART)
+			switch (pModelDoc.GetType())
 			{
-				AddBodies(pBodies, ((PartDoc)pModelDoc).GetBodies2((int)swBodyType_e.swAllBodies, false));
+				case (int)swDocumentTypes_e.swDocPART:
+					AddBodies(pBodies, ((PartDoc)pModelDoc).GetBodies2((int)swBodyType_e.swAllBodies, false));
+					break;
+				case (int)swDocumentTypes_e.swDocASSEMBLY:
+					Configuration pConfiguration = (Configuration)pModelDoc.GetActiveConfiguration();
+					AddComponentBodies(pBodies, pConfiguration.GetRootComponent3(true));
+					break;
 			}
-			else if (pModelDoc.GetType() == (int)swDocumentTypes_e.swDocASSEMBLY)
-			{
-				Configuration pConfiguration = (Configuration)pModelDoc.GetActiveConfiguration();
-				AddComponentBodies(pBodies, pConfiguration.GetRootComponent3(true));
-			}
-			return pBodies;
+			return pBodies.FindAll(b => (!bVisibleOnly || b.Visible) && (!bSolidOnly || b.GetType() == (int)swBodyType_e.swSolidBody));
 		}
 
 		static void AddComponentBodies(List<IBody2> pBodies, Component2 pComponent)
@@ -65,13 +67,10 @@ namespace JSONExporter
 		public static void ExtractAttributes(ref string sStrBuffer)
 		{
 			IModelDoc2 pModelDoc;
-			List<IBody2> pBodies = GetBodies(out pModelDoc) ?? new List<IBody2>();
+			List<IBody2> pBodies = GetBodies(out pModelDoc, true, true) ?? new List<IBody2>();
 
 			foreach (IBody2 pBody in pBodies)
 			{
-				if (!pBody.Visible || pBody.GetType() != (int)swBodyType_e.swSolidBody)
-					continue;
-
 				sStrBuffer += pBody.Name;
 				object pValues = pBody.MaterialPropertyValues ?? pModelDoc.MaterialPropertyValues;
 				if (pValues != null)
@@ -90,7 +89,7 @@ namespace JSONExporter
 		public static bool exportFile(string path, bool bVisibleOnly, bool bSolidOnly)
 		{
 			IModelDoc2 pModelDoc;
-			List<IBody2> pBodies = GetBodies(out pModelDoc);
+			List<IBody2> pBodies = GetBodies(out pModelDoc, bVisibleOnly, bSolidOnly);
 			if (pBodies == null)
 				return false;
 
@@ -105,9 +104,6 @@ namespace JSONExporter
 
 			foreach (IBody2 pBody in pBodies)
 			{
-				if ((bVisibleOnly && !pBody.Visible) || (bSolidOnly && pBody.GetType() != (int)swBodyType_e.swSolidBody))
-					continue;
-
 				Document.Solid.Properties.Object3D pGeometry = new Document.Solid.Properties.Object3D
 				{
 					file_name = pModelDoc.GetPathName(),

@@ -84,7 +84,7 @@ namespace SolidWorksStandIn
 
 		public object GetBodies2(int BodyType, bool BVisibleOnly)
 		{
-			return mRoot.mBodies.Where(b => (BodyType == -1 || b.mType == BodyType) && (b.Visible || !BVisibleOnly)).ToArray<object>();
+			return mRoot.Bodies(BodyType).Where(b => b.Visible || !BVisibleOnly).ToArray<object>();
 		}
 
 		/// <summary>
@@ -115,9 +115,14 @@ namespace SolidWorksStandIn
 			return mChildren.ToArray<object>();
 		}
 
+		public IEnumerable<CBody> Bodies(int BodyType)
+		{
+			return mBodies.Where(b => BodyType == -1 || b.mType == BodyType);
+		}
+
 		public object GetBodies2(int BodyType)
 		{
-			return mBodies.Where(b => BodyType == -1 || b.mType == BodyType).ToArray<object>();
+			return Bodies(BodyType).ToArray<object>();
 		}
 	}
 

@@ -42,7 +42,7 @@ namespace ObnoRo.Tests
 			Assert.True(pGroup.mActive);
 			Assert.Equal(new string[] { "Export to FBX", "Export Animation", "Register", "About" }, pGroup.mItems.Select(i => i.mName));
 			Assert.Equal(new string[] { "ExportFBX", "ExportAnimation", "RegisterPlugin", "AboutPlugin" }, pGroup.mItems.Select(i => i.mCallback));
-			Assert.All(new string[] { pGroup.LargeMainIcon, pGroup.SmallMainIcon, pGroup.LargeIconList, pGroup.SmallIconList }, s => Assert.True(File.Exists(s)));
+			Assert.All(Icons(pGroup), s => Assert.True(File.Exists(s)));
 
 			Assert.Equal(new int[] { 1, 2, 3 }, CmdMgr.mTabs.Select(t => t.mDocumentType).OrderBy(n => n));
 			foreach (CCommandTab pTab in CmdMgr.mTabs)
@@ -52,12 +52,17 @@ namespace ObnoRo.Tests
 		[Fact]
 		public void UnloadDeletesTheIconsAndRemovesTheGroup()
 		{
-			CCommandGroup pGroup = CmdMgr.mGroups.Values.Single();
+			string[] pIcons = Icons(CmdMgr.mGroups.Values.Single());
 
 			// RemoveCommandMgr runs before Marshal.ReleaseComObject throws on the stand-in's objects.
 			Assert.IsType<ArgumentException>(Disconnect());
-			Assert.All(new string[] { pGroup.LargeMainIcon, pGroup.SmallMainIcon, pGroup.LargeIconList, pGroup.SmallIconList }, s => Assert.False(File.Exists(s)));
+			Assert.All(pIcons, s => Assert.False(File.Exists(s)));
 			Assert.Empty(CmdMgr.mGroups);
+		}
+
+		static string[] Icons(CCommandGroup pGroup)
+		{
+			return new string[] { pGroup.LargeMainIcon, pGroup.SmallMainIcon, pGroup.LargeIconList, pGroup.SmallIconList };
 		}
 
 		[Fact]
