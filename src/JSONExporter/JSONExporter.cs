@@ -208,12 +208,8 @@ namespace JSONExporter
 				public List<Double> reaction;
 			}
 
-			/// <summary>
-			/// These two fields have no access modifier and are therefore private, so a
-			/// public-field serialiser will leave them out of the output.
-			/// </summary>
-			Properties properties;
-			Results results;
+			public Properties properties;
+			public Results results;
 		}
 
 		public class LinkCoupler

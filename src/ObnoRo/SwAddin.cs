@@ -347,9 +347,10 @@ namespace ObnoRo
 			}
 			else
 			{
-				// IActiveDoc2 is null with no document open, and the GetType call that follows
-				// would then throw.
+				// IActiveDoc2 is null with no document open: there is nothing to export.
 				IModelDoc2 pModelDoc = iSwApp.IActiveDoc2;
+				if (pModelDoc == null)
+					return;
 
 				int modelType = pModelDoc.GetType();
 
@@ -374,7 +375,11 @@ namespace ObnoRo
 				string thefilepath = System.IO.Path.GetTempPath() + sName;
 
 				/* save the file.  */
-				pModelDoc.SaveAs3(thefilepath, (int)swSaveAsVersion_e.swSaveAsCurrentVersion, (int)(swSaveAsOptions_e.swSaveAsOptions_Silent | swSaveAsOptions_e.swSaveAsOptions_Copy | swSaveAsOptions_e.swSaveAsOptions_AvoidRebuildOnSave));
+				if (pModelDoc.SaveAs3(thefilepath, (int)swSaveAsVersion_e.swSaveAsCurrentVersion, (int)(swSaveAsOptions_e.swSaveAsOptions_Silent | swSaveAsOptions_e.swSaveAsOptions_Copy | swSaveAsOptions_e.swSaveAsOptions_AvoidRebuildOnSave)) != 0)
+				{
+					MessageBox.Show("Export Failed.");
+					return;
+				}
 
 				/* write in attributes */
 				string sStrBuffer = "";
@@ -388,7 +393,7 @@ namespace ObnoRo
 				string attribfile = System.IO.Path.GetTempPath() + rootname;
 
 				/* write the strings out to the txt file */
-				byte[] byteArray = Encoding.ASCII.GetBytes(sStrBuffer);
+				byte[] byteArray = Encoding.UTF8.GetBytes(sStrBuffer);
 				MemoryStream stream = new MemoryStream(byteArray);
 				Stream inFile = System.IO.File.Open(attribfile, FileMode.Create);
 

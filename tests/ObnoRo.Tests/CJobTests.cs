@@ -68,6 +68,8 @@ namespace ObnoRo.Tests
 		[Fact]
 		public void ExportToFbxHandsACopyOfThePartToTheConverter()
 		{
+			// With no document open there is nothing to export.
+			Assert.Null(mSwApp.RunCommand("Export to FBX"));
 			mSwApp.OpenDoc(Sample("Bracket.sldprt"));
 
 			Assert.Null(mSwApp.RunCommand("Export to FBX"));

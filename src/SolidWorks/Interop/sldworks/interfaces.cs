@@ -264,7 +264,7 @@ namespace SolidWorks.Interop.sldworks
 			set;
 		}
 		/// <summary>
-		/// Returns the host's error code; the caller ignores it, so a failed save goes unnoticed.
+		/// Returns the host's error code, 0 when the save succeeds.
 		/// </summary>
 		[DispId(66222)]
 		int SaveAs3([In][MarshalAs(UnmanagedType.BStr)] string NewName, [In] int SaveAsVersion, [In] int Options);
