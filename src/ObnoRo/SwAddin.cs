@@ -371,7 +371,7 @@ namespace ObnoRo
 				}
 
 
-				sName = GetTempDir("AlnoNorSldWrks", extension);
+				sName = GetValidTempFileName("AlnoNorSldWrks", extension);
 				string thefilepath = System.IO.Path.GetTempPath() + sName;
 
 				/* save the file.  */
@@ -389,7 +389,7 @@ namespace ObnoRo
 
 				// The attribute file is written next to the model copy, but its path is not passed
 				// to the converter; the converter receives only thefilepath.
-				string rootname = GetTempDir("AlnoNorSldWrks", "Simlabattribs");
+				string rootname = GetValidTempFileName("AlnoNorSldWrks", "Simlabattribs");
 				string attribfile = System.IO.Path.GetTempPath() + rootname;
 
 				/* write the strings out to the txt file */
@@ -424,7 +424,7 @@ namespace ObnoRo
 
 				string extension = "json";
 
-				sName = GetTempDir("ALNONOR_TEMP_JSON", extension);
+				sName = GetValidTempFileName("ALNONOR_TEMP_JSON", extension);
 				path = System.IO.Path.GetTempPath() + sName;
 
 				// The converter runs only if the JSON export reports success; on failure no temp
@@ -440,7 +440,7 @@ namespace ObnoRo
 			}
 		}
 
-		public string GetTempDir(string baseName, string fileExt)
+		public string GetValidTempFileName(string baseName, string fileExt)
 		{
 			return AlnoNorPluginUtils.CAlnoNorPluginUtils.getInstance().GetValidTempFileName(baseName, fileExt);
 		}

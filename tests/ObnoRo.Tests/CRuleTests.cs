@@ -59,8 +59,8 @@ namespace ObnoRo.Tests
 		public void TempFileNamesSkipTakenNumbersAndTakeNoDotWithoutExtension()
 		{
 			File.WriteAllText(Path.Combine(sTemp, "AlnoNorSldWrks0.sldprt"), "");
-			Assert.Equal("AlnoNorSldWrks1.sldprt", mAddin.GetTempDir("AlnoNorSldWrks", "sldprt"));
-			Assert.Equal("AlnoNorSldWrks0", mAddin.GetTempDir("AlnoNorSldWrks", ""));
+			Assert.Equal("AlnoNorSldWrks1.sldprt", mAddin.GetValidTempFileName("AlnoNorSldWrks", "sldprt"));
+			Assert.Equal("AlnoNorSldWrks0", mAddin.GetValidTempFileName("AlnoNorSldWrks", ""));
 		}
 	}
 }
