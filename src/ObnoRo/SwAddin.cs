@@ -209,10 +209,10 @@ namespace ObnoRo
 
 			string title = "AlnoNor FBX Exporter";
 			string tooltip = "AlnoNor FBX Exporter";
-			int[] what = new int[3];
-			what[0] = (int)swDocumentTypes_e.swDocASSEMBLY;
-			what[1] = (int)swDocumentTypes_e.swDocDRAWING;
-			what[2] = (int)swDocumentTypes_e.swDocPART;
+			int[] docTypes = new int[3];
+			docTypes[0] = (int)swDocumentTypes_e.swDocASSEMBLY;
+			docTypes[1] = (int)swDocumentTypes_e.swDocDRAWING;
+			docTypes[2] = (int)swDocumentTypes_e.swDocPART;
 
 			int cmdGroupErr = 0;
 			bool ignorePreviousVersion = false;
@@ -254,7 +254,7 @@ namespace ObnoRo
 			cmdGroup.HasMenu = true;
 			cmdGroup.Activate();
 
-			foreach (int type in what)
+			foreach (int type in docTypes)
 			{
 				// Any existing tab is removed and cmdTab is cleared, so the following check always
 				// holds and the tab is rebuilt on every connect.
@@ -337,11 +337,11 @@ namespace ObnoRo
 		public void ExportFBX()
 		{
 			// Only checked as a precondition; the template path itself is not used afterwards.
-			string s = iSwApp.GetUserPreferenceStringValue((int)swUserPreferenceStringValue_e.swDefaultTemplatePart);
+			string sPartTemplate = iSwApp.GetUserPreferenceStringValue((int)swUserPreferenceStringValue_e.swDefaultTemplatePart);
 
 			string sName;
 
-			if (s == null || s == "")
+			if (sPartTemplate == null || sPartTemplate == "")
 			{
 				MessageBox.Show("There is no part template available. Please check your options and make sure there is a part template selected, or select a new part template.");
 			}
@@ -395,11 +395,11 @@ namespace ObnoRo
 				/* write the strings out to the txt file */
 				byte[] byteArray = Encoding.UTF8.GetBytes(sStrBuffer);
 				MemoryStream stream = new MemoryStream(byteArray);
-				Stream inFile = System.IO.File.Open(attribfile, FileMode.Create);
+				Stream outFile = System.IO.File.Open(attribfile, FileMode.Create);
 
 				stream.Position = 0;
-				stream.WriteTo(inFile);
-				inFile.Close();
+				stream.WriteTo(outFile);
+				outFile.Close();
 
 				// Called only after the attribute file is closed, so the converter sees complete
 				// data.
@@ -410,11 +410,11 @@ namespace ObnoRo
 
 		public void ExportAnimation()
 		{
-			string s = iSwApp.GetUserPreferenceStringValue((int)swUserPreferenceStringValue_e.swDefaultTemplatePart);
+			string sPartTemplate = iSwApp.GetUserPreferenceStringValue((int)swUserPreferenceStringValue_e.swDefaultTemplatePart);
 
 			string sName;
 
-			if (s == null || s == "")
+			if (sPartTemplate == null || sPartTemplate == "")
 			{
 				MessageBox.Show("There is no part template available. Please check your options and make sure there is a part template selected, or select a new part template.");
 			}
